@@ -1,0 +1,40 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using EAD_Project_Bootstrap.Models;
+
+namespace EAD_Project_Bootstrap.Controllers
+{
+    public class PosterController : Controller
+    {
+        private readonly IAdsRepository repo;
+        public PosterController(IAdsRepository a)
+        {
+            repo = a;
+        }
+
+        [HttpPost]
+        public ActionResult PostAdSubmit(Ad a, int id)
+        {
+            
+            for(var i = 0; i < Request.Files.Count; i++)
+            {
+                var file = Request.Files[i];
+                if (file.FileName != "")
+                {
+                    file.SaveAs(Server.MapPath("~\\Files\\" + file.FileName));
+                }
+                a.picture = file.FileName;
+            }
+
+            UserRepository r = new UserRepository();
+            string userName = Session["UserNameSession"].ToString();
+            a.UserId = r.getUserID(userName);
+            a.Date = Convert.ToDateTime(DateTime.Now);
+            a.AddedOrNot = 0;
+            repo.saveAdInDB(a);
+
+            return View("../Home/Index");
+        }
+    }
+}
