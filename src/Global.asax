@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="EAD_Project_Bootstrap.MvcApplication" Language="C#" %>
