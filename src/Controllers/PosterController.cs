@@ -22,7 +22,7 @@ namespace EAD_Project_Bootstrap.Controllers
                 var file = Request.Files[i];
                 if (file.FileName != "")
                 {
-                    file.SaveAs(Server.MapPath("~\\Files\\" + file.FileName));
+                    file.SaveAs(Server.MapPath("~/Files/" + file.FileName));
                 }
                 a.picture = file.FileName;
             }
