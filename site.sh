@@ -28,7 +28,7 @@ mkdir -p run
 pkill -f fastcgi-mono-server4 || true
 nohup fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 >run/fastcgi.log 2>&1 &
 nginx -p "$PWD/" -c nginx.conf -e run/nginx.log
-for i in $(seq 60); do curl -so /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
+for i in $(seq 60); do curl -sfo /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
 if [ "${1:-}" = test ]; then
     stop() {
         nginx -p "$PWD/" -c nginx.conf -e run/nginx.log -s stop || true
