@@ -12,10 +12,10 @@ if ((${#missing[@]})); then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${missing[@]}" >/dev/null
 fi
-started=()
+pg_started=
 if ! pg_ctlcluster 15 main status >/dev/null; then
     pg_ctlcluster 15 main start
-    started+=(postgres)
+    pg_started=yes
 fi
 su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname = 'sellingpoint'\"" | grep -q 1 ||
     su postgres -c "psql -qc \"CREATE ROLE sellingpoint LOGIN PASSWORD 'sellingpoint'\""
@@ -24,16 +24,17 @@ if su postgres -c "createdb -O sellingpoint sellingpoint" 2>/dev/null; then
 fi
 dotnet build src/EAD_Project_Bootstrap.csproj -nologo -v q
 mkdir -p run
-[ -f run/nginx.pid ] && nginx -p "$PWD/" -c nginx.conf -e run/nginx.log -s stop 2>/dev/null || true
+site_nginx() { nginx -p "$PWD/" -c nginx.conf -e run/nginx.log "$@"; }
+[ -f run/nginx.pid ] && site_nginx -s stop 2>/dev/null || true
 pkill -f fastcgi-mono-server4 || true
 nohup fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 >run/fastcgi.log 2>&1 &
-nginx -p "$PWD/" -c nginx.conf -e run/nginx.log
+site_nginx
 for i in $(seq 60); do curl -sfo /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
 if [ "${1:-}" = test ]; then
     stop() {
-        nginx -p "$PWD/" -c nginx.conf -e run/nginx.log -s stop || true
+        site_nginx -s stop || true
         pkill -f fastcgi-mono-server4 || true
-        [[ " ${started[*]} " == *" postgres "* ]] && pg_ctlcluster 15 main stop || true
+        [ -n "$pg_started" ] && pg_ctlcluster 15 main stop || true
     }
     trap stop EXIT
     dotnet test tests -nologo
