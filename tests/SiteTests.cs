@@ -73,7 +73,8 @@ public class SiteTests
         var user = NewUser("Client");
         await SignIn(browser, user);
         var form = new MultipartFormDataContent { { new StringContent("Pic" + Mark), "Title" }, { new StringContent("Laptop"), "Category" } };
-        form.Add(new ByteArrayContent([1, 2, 3]), "file", Mark + ".png");
+        form.Add(new ByteArrayContent([1, 2, 3]), "file", "photos/" + Mark + ".png");
+        Assert.Equal("/Home/SignIn", Location(await Browser().PostAsync("/Poster/PostAdSubmit/0", form)));
         Assert.Contains("/Admin/PostAd/0", await (await browser.PostAsync("/Poster/PostAdSubmit/0", form)).Content.ReadAsStringAsync());
         Assert.Equal($"{Mark}.png|true|0",
             Sql($"SELECT a.\"picture\" || '|' || (a.\"Date\"::date = CURRENT_DATE) || '|' || a.\"AddedOrNot\" FROM dbo.\"Ads\" a JOIN dbo.\"Users\" u ON u.\"UserId\" = a.\"UserId\" WHERE a.\"Title\" = 'Pic{Mark}' AND u.\"Username\" = '{user}'"));
@@ -105,10 +106,16 @@ public class SiteTests
     public async Task ApprovingMovesAnAdIntoItsCategoryAndDeletingRemovesIt()
     {
         var id = NewAd("Pending" + Mark, "Mobile", 0);
+        var admin = Browser();
+        await SignIn(admin, NewUser("Admin"));
+        var client = Browser();
+        await SignIn(client, NewUser("Client"));
+        Assert.Equal("/Home/SignIn", Location(await Browser().GetAsync("/Admin/AddAd/" + id)));
+        Assert.Equal("/Home/SignIn", Location(await client.GetAsync("/Admin/deleteAd/" + id)));
         Assert.DoesNotContain("Pending" + Mark, await Browser().GetStringAsync("/DisplayAds/Mobile"));
-        Assert.Equal("/Admin/AdminIndex", Location(await Browser().GetAsync("/Admin/AddAd/" + id)));
+        Assert.Equal("/Admin/AdminIndex", Location(await admin.GetAsync("/Admin/AddAd/" + id)));
         Assert.Contains("Pending" + Mark, await Browser().GetStringAsync("/DisplayAds/Mobile"));
-        await Browser().GetAsync("/Admin/deleteAd/" + id);
+        await admin.GetAsync("/Admin/deleteAd/" + id);
         Assert.DoesNotContain("Pending" + Mark, await Browser().GetStringAsync("/DisplayAds/Mobile"));
         Assert.Equal("0", Sql($"SELECT count(*) FROM dbo.\"Ads\" WHERE \"AdId\" = {id}"));
     }

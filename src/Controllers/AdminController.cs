@@ -14,9 +14,17 @@ namespace EAD_Project_Bootstrap.Controllers
         {
             repo = r;
         }
+        private bool isAdminSignedIn()
+        {
+            return Session["UserNameSession"] != null && new UserRepository().getAccountType(Session["UserNameSession"].ToString()) == "Admin";
+        }
         public ActionResult AdminIndex()
         {
             
+            if (!isAdminSignedIn())
+            {
+                return Redirect("~/Home/SignIn");
+            }
             Session["traffic"] = repo.getTraffic().ToString();
 
             return View(repo.getAllAds());
@@ -24,6 +32,10 @@ namespace EAD_Project_Bootstrap.Controllers
         public ActionResult deleteAd(int id)
         {
             
+            if (!isAdminSignedIn())
+            {
+                return Redirect("~/Home/SignIn");
+            }
             repo.removeAdsOnBasisofAdID(id);
 
             return RedirectToAction("AdminIndex");
@@ -35,6 +47,10 @@ namespace EAD_Project_Bootstrap.Controllers
         }
         public ActionResult AddAd(int id)
         {
+            if (!isAdminSignedIn())
+            {
+                return Redirect("~/Home/SignIn");
+            }
             repo.checkAddedOrNotOptionOfAdOnBasisOfAdId(id);
 
             return RedirectToAction("AdminIndex");

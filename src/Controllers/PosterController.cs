@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Web;
 using System.Web.Mvc;
 using EAD_Project_Bootstrap.Models;
@@ -17,14 +18,18 @@ namespace EAD_Project_Bootstrap.Controllers
         public ActionResult PostAdSubmit(Ad a, int id)
         {
             
+            if (Session["UserNameSession"] == null)
+            {
+                return Redirect("~/Home/SignIn");
+            }
             for(var i = 0; i < Request.Files.Count; i++)
             {
                 var file = Request.Files[i];
                 if (file.FileName != "")
                 {
-                    file.SaveAs(Server.MapPath("~/Files/" + file.FileName));
+                    file.SaveAs(Server.MapPath("~/Files/" + Path.GetFileName(file.FileName)));
                 }
-                a.picture = file.FileName;
+                a.picture = Path.GetFileName(file.FileName);
             }
 
             UserRepository r = new UserRepository();

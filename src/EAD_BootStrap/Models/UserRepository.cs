@@ -60,7 +60,7 @@ namespace EAD_Project_Bootstrap.Models
     {
 
         VELRANEX_DBEntities db = new VELRANEX_DBEntities();
-        static string ph;
+        string ph;
 
 
         public bool isValidUser(String username, String password)
