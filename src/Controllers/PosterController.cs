@@ -35,7 +35,7 @@ namespace EAD_Project_Bootstrap.Controllers
             UserRepository r = new UserRepository();
             string userName = Session["UserNameSession"].ToString();
             a.UserId = r.getUserID(userName);
-            a.Date = Convert.ToDateTime(DateTime.Now);
+            a.Date = DateTime.Now;
             a.AddedOrNot = 0;
             repo.saveAdInDB(a);
 
