@@ -25,11 +25,12 @@ namespace EAD_Project_Bootstrap.Controllers
             for(var i = 0; i < Request.Files.Count; i++)
             {
                 var file = Request.Files[i];
+                var fileName = Path.GetFileName(file.FileName);
                 if (file.FileName != "")
                 {
-                    file.SaveAs(Server.MapPath("~/Files/" + Path.GetFileName(file.FileName)));
+                    file.SaveAs(Server.MapPath("~/Files/" + fileName));
                 }
-                a.picture = Path.GetFileName(file.FileName);
+                a.picture = fileName;
             }
 
             UserRepository r = new UserRepository();
